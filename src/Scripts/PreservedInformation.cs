@@ -1,0 +1,29 @@
+using UnityEngine;
+
+
+public class PreservedInformation : MonoBehaviour
+{
+    public bool IntroSeen;
+    public int NumberOfDates;
+
+    void Awake()
+    {
+
+        PreservedInformation[] Manager = FindObjectsOfType<PreservedInformation>();
+        if (Manager.Length > 1)
+        {
+            Destroy(gameObject);
+        }
+
+        DontDestroyOnLoad(this);
+
+    }
+
+    public void Reset()
+    {
+        IntroSeen = false;
+        NumberOfDates = 0;
+    }
+
+
+}
