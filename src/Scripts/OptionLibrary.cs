@@ -6,6 +6,10 @@ using UnityEngine.UI;
 
 public static class OptionLibrary 
 {
+    public enum InformationType
+    {
+        NOREPLY
+    }
 
 
     public static T ReturnRandomChoice<T>(List<T> options)
