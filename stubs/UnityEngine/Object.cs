@@ -10,8 +10,9 @@ namespace UnityEngine
 #pragma warning disable 660, 661
     public class Object
     {
-        public string name;
         internal bool Destroyed;
+
+        public virtual string name { get; set; }
 
         // A destroyed object compares equal to null, as in Unity
         public static bool operator ==(Object a, Object b)
@@ -152,6 +153,13 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+
+        // The name of its game object
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
 
         public Transform transform
         {
