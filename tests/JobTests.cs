@@ -156,16 +156,22 @@ public class JobTests
         Assert.Equal("goodReaction", Play.Find<Animator>().LastTrigger);
     }
 
+    // A date that starts neutral and shares this many of the interests of "Do you collect stamps?"
+    internal static DateMood NeutralDateSharing(int seed, int shared)
+    {
+        Play.ToDate(seed);
+        Play.Type("Bob");
+        DateMood mood = Play.Find<DateMood>();
+        Assert.Equal(DateMood.MoodStates.Neutral, mood.MoodState);
+        Assert.Equal(shared, Play.Find<DatePersonality>().ContainsInterest("history", "boring"));
+        return mood;
+    }
+
     [Fact]
     public void ThreeAnswersOnSharedInterestsRaiseTheMoodAndEachReactionPlays()
     {
-        Play.ToDate(1);
-        Play.Type("Bob");
-        DateMood mood = Play.Find<DateMood>();
+        DateMood mood = NeutralDateSharing(1, 2);
         Animator pug = Play.Find<Animator>();
-        Assert.Equal(DateMood.MoodStates.Neutral, mood.MoodState);
-        Assert.Equal(2, Play.Find<DatePersonality>().ContainsInterest("history", "boring"));
-
         Play.Ask("Do you collect", "stamps?");
         Play.Ask("Do you collect", "stamps?");
         Assert.Equal(DateMood.MoodStates.Neutral, mood.MoodState);

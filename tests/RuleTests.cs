@@ -115,13 +115,8 @@ public class AnswerChoiceTests
     [Fact]
     public void TwoAnswersOnNoSharedInterestLowerTheMood()
     {
-        Play.ToDate(3);
-        Play.Type("Bob");
-        DateMood mood = Play.Find<DateMood>();
+        DateMood mood = JobTests.NeutralDateSharing(3, 0);
         Animator pug = Play.Find<Animator>();
-        Assert.Equal(DateMood.MoodStates.Neutral, mood.MoodState);
-        Assert.Equal(0, Play.Find<DatePersonality>().ContainsInterest("history", "boring"));
-
         Play.Ask("Do you collect", "stamps?");
         Play.Ask("Do you collect", "stamps?");
         Assert.Equal(DateMood.MoodStates.Bad, mood.MoodState);
