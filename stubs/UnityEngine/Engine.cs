@@ -172,7 +172,22 @@ namespace UnityEngine
                 method = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
                 _methods[key] = method;
             }
-            return method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+
+            try
+            {
+                return method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
+            }
+            catch (Exception e)
+            {
+                LogException(e);
+                return null;
+            }
+        }
+
+        // As in Unity, an exception in a script is logged and the frame goes on
+        internal static void LogException(Exception e)
+        {
+            Console.Error.WriteLine(e);
         }
 
         internal static GameObject Instantiate(GameObject original)

@@ -222,12 +222,21 @@ namespace UnityEngine
         public IEnumerator Routine;
         public bool Stopped;
 
+        // An exception ends the coroutine
         public void Advance()
         {
-            if (Routine.MoveNext())
-                Due = Time.time + ((Routine.Current as WaitForSeconds)?.Seconds ?? 0f);
-            else
+            try
+            {
+                if (Routine.MoveNext())
+                    Due = Time.time + ((Routine.Current as WaitForSeconds)?.Seconds ?? 0f);
+                else
+                    Stopped = true;
+            }
+            catch (Exception e)
+            {
                 Stopped = true;
+                Engine.LogException(e);
+            }
         }
     }
 }
