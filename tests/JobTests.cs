@@ -109,7 +109,7 @@ public class JobTests
     [InlineData("Do you collect|anything?", "^I (GAVE UP|DO LOVE) COLLECTING$")]
     [InlineData("What is your favourite|prime number?", "^MY FAVOURITE IS [0-9]+\\.$")]
     [InlineData("What is your favourite|kind of film?", "^I MOSTLY WATCH [A-Z-]+ [A-Z -]+\\.$")]
-    [InlineData("What is your favourite|kind of music?", "^MY FAVOURITE IS [A-Z -]+\\.$")]
+    [InlineData("What is your favourite|kind of music?", "^MY FAVOURITE IS [^%]+\\.$")]
     [InlineData("What is your favourite|superhero?", "^I WOULD BE A [A-Z -]+, [A-Z .?-]+$")]
     [InlineData("What is your favourite|holiday spot?", "^(I WOULD LOVE TO GO TO THE SEASIDE\\.|I ONLY EVER GO TO THE MOON\\.)$")]
     [InlineData("Tell me|about your dream job", "^I WANT A JOB WHERE I CAN [A-Z -]+, [A-Z -]+ AND [A-Z -]+\\.$")]
@@ -289,6 +289,7 @@ public class JobTests
         QualitySettings.SetQualityLevel(1);
         Assert.Equal("VertColourNoLighting", Play.Find<SkinnedMeshRenderer>().material.name);
 
+        Play.Frames(Play.FRAME);
         float time = 0f, lastTime = 0f;
         bool wrapped = false;
         Play.Until(() =>

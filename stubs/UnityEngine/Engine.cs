@@ -131,6 +131,7 @@ namespace UnityEngine
             PendingLevel = null;
             QuitRequested = false;
             Time.timeScale = 1f;
+            Time.time = 0f;
         }
 
         private static Behaviour[] Live()
