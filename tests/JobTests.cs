@@ -290,16 +290,16 @@ public class JobTests
         Assert.Equal("VertColourNoLighting", Play.Find<SkinnedMeshRenderer>().material.name);
 
         Play.Frames(Play.FRAME);
-        float time = 0f, lastTime = 0f;
+        float time = Shader.GetGlobalFloat("_myTime");
         bool wrapped = false;
-        Play.Until(() =>
+        for (int frame = 0; frame < 75; frame++)
         {
-            lastTime = time;
+            Play.Frames(Play.FRAME);
+            wrapped |= Shader.GetGlobalFloat("_myTime") < time;
             time = Shader.GetGlobalFloat("_myTime");
-            wrapped |= time < lastTime;
-            return Play.Read("IntroText") == "WELCOME TO SPEED DATING";
-        });
+        }
         Assert.True(wrapped);
+        Assert.Equal("WELCOME TO SPEED DATING", Play.Read("IntroText"));
         Assert.Equal(8, GameObject.Find("TalkingSFX").GetComponents<AudioSource>().Sum(s => s.PlayCount));
         Assert.Equal("30 fps", GUI.Labels.Single());
 
