@@ -164,3 +164,23 @@ public class LineSplitTests
         Play.Until(() => TextScreen.Read("LettersParent/childGroup1") == "THE QUICK BROWN FOX JUMPS OVER THE LAZY DOG", 4f);
     }
 }
+
+public class DateOverTests
+{
+    [Fact]
+    public void TheClockRunningOutWhileAQuestionAnimatesStillEndsWithTheGoodbye()
+    {
+        Play.ToDate();
+        Play.Type("Bob");
+        Play.Choose("Can I tell you");
+        Play.Key("Right");
+        Play.Choose("a joke?");
+        Play.Key("Enter");
+        Assert.True(Play.Find<AnimateDialogue>().TextPlaying);
+        Play.Find<GameManager>().DateLength = 0f;
+
+        Play.Until(() => Play.Date == "OH, OUR TIME IS UP!", 5f);
+        Play.WaitForMenu();
+        Assert.Equal(new[] { "Goodbye" }, Play.Options);
+    }
+}

@@ -167,6 +167,7 @@ public class AnimateDialogue : MonoBehaviour {
     public void StopAllTextCoroutines()
     {
         StopAllCoroutines();
+        _textPlaying = false;
         ClearAndResetOldestLine();
         ClearQuestionText();
     }
