@@ -67,7 +67,7 @@ public static class Scenes
         Make<GenreMix>("GenreMix");
         Make<ABitAboutYourself>("ABitAboutYourself");
         Make<IntroManager>("IntroManager").IntroTextSequence = new[] { "Welcome to speed dating", "Tonight you meet some pugs", "Be nice" };
-        Make<GameManager>("GameManager");
+        Make<GameManager>("GameManager").DateLength = 60f;
         Make("ResponseGenerator", null, typeof(ResponseGenerator), typeof(AnimateDialogue)).GetComponent<AnimateDialogue>().animationStyle = AnimateDialogue.AnimationStyle.Grow;
 
         Transform pauseCanvas = Make("PauseCanvas", Make("PauseMenu", null, typeof(PauseMenu)).transform).transform;
@@ -78,7 +78,7 @@ public static class Scenes
         Transform canvas = Make("Canvas", null, typeof(RectTransform)).transform;
         Make<Animation>("Title", canvas);
         Label("QuestionAsked", canvas, string.Empty);
-        Make("TextPrompt", canvas, typeof(RectTransform));
+        Label("TextPrompt", canvas, "_");
         Label("HintArrow", canvas, "-->");
         QuestionGenerator questions = Make<QuestionGenerator>("QuestionGenerator", canvas);
         questions.TextPrefab = _textPrefab;

@@ -6,7 +6,8 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-// What the player would see, as text: the letter sprites read back to characters, the UI texts, the pug and the GUI labels
+// What the player would see, as text: the letter sprites read back to characters, the UI texts, the title, the music,
+// the pug and the GUI labels
 public class TextScreen
 {
     private const int STILL_FRAMES = 8;
@@ -45,9 +46,16 @@ public class TextScreen
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.text.Length > 0))
             Line(screen, "text:   ", (questions != null && text.color.Equals(questions.SelectedColor) ? "> " : "  ") + text.text);
 
+        GameObject title = GameObject.Find("Title");
+        if (title != null)
+            Line(screen, "title:  ", title.GetComponent<Animation>().LastPlayed ?? "shown");
+        GameObject track = GameObject.Find("BackingTrack");
+        if (track != null && track.GetComponent<AudioSource>().isPlaying)
+            Line(screen, "music:  ", track.GetComponent<AudioSource>().clip.name);
+
         DateMood mood = UnityEngine.Object.FindObjectOfType<DateMood>();
         if (mood != null)
-            Line(screen, "pug:    ", mood.MoodState + " " + mood.GetComponent<Animator>().LastTrigger);
+            Line(screen, "pug:    ", mood.MoodState + " " + mood.GetComponent<Animator>().LastTrigger + " " + mood.GetComponent<SkinnedMeshRenderer>().material.name);
         return screen.ToString();
     }
 

@@ -15,17 +15,14 @@ public class JobTests
     public void TheTitleSequencePlaysTheIntroLinesThenShowsTheTitleAndWaitsForStart()
     {
         Play.Start();
-        AudioSource track = GameObject.Find("BackingTrack").GetComponent<AudioSource>();
-        Assert.Equal("intro", track.clip.name);
-        Assert.Null(GameObject.Find("Canvas/Title"));
+        Assert.Contains("music:  intro", TextScreen.Shown());
+        Assert.DoesNotContain("title:", TextScreen.Shown());
 
         foreach (string line in Play.Find<IntroManager>().IntroTextSequence)
             Play.Until(() => Play.Read("IntroText") == line.ToUpper());
         Play.Until(() => Play.Find<GameManager>().GameState == GameManager.GameStates.Start);
 
-        Assert.Equal("main", track.clip.name);
-        Assert.True(track.isPlaying);
-        Assert.NotNull(GameObject.Find("Canvas/Title"));
+        Assert.Contains("title:  shown\nmusic:  main", TextScreen.Shown());
         Assert.Null(GameObject.Find("IntroText"));
         Play.Frames(5f);
         Assert.Equal(GameManager.GameStates.Start, Play.Find<GameManager>().GameState);
@@ -39,8 +36,8 @@ public class JobTests
         Play.Key("Start");
 
         Assert.Equal("default", GameObject.Find("MainCamera").GetComponent<Animation>().LastPlayed);
-        Assert.Equal("OpenTitle", GameObject.Find("Canvas/Title").GetComponent<Animation>().LastPlayed);
-        Play.Frames(2.5f);
+        Assert.Contains("title:  OpenTitle", TextScreen.Shown());
+        Play.Frames(Play.Find<GameManager>().DateLength / 4f);
         Vector3 hand = GameObject.Find("clock/clockHand").transform.localRotation * Vector3.forward;
         Assert.InRange(hand.x, 0.99f, 1f);
 
@@ -54,8 +51,8 @@ public class JobTests
     public void TheDateAnswersWhatThePlayerTypes()
     {
         Play.ToDate();
-        Play.Until(() => GameObject.Find("Canvas/TextPrompt") != null, 1f);
-        Play.Until(() => GameObject.Find("Canvas/TextPrompt") == null, 1f);
+        Play.Until(() => TextScreen.Shown().Contains("text:     _"), 1f);
+        Play.Until(() => !TextScreen.Shown().Contains("text:     _"), 1f);
 
         Play.Key("Bobx");
         Play.Key("Backspace");
@@ -184,6 +181,7 @@ public class JobTests
         Assert.Equal(DateMood.MoodStates.Good, mood.MoodState);
         Assert.Equal(2, pug.GetInteger("mood"));
         Play.Until(() => !AnimationTriggers.PlayingResponse, 2f);
+        Assert.False(Play.Find<GameManager>().DateFinished);
     }
 
     [Fact]
@@ -204,7 +202,7 @@ public class JobTests
     {
         Play.Until(() => Play.Find<GameManager>().GameState == GameManager.GameStates.Start);
         Play.Key("Start");
-        Play.Until(() => Play.Find<GameManager>().DateFinished, 11f);
+        Play.Until(() => Play.Find<GameManager>().DateFinished, Play.Find<GameManager>().DateLength + 1f);
         Assert.True(GameObject.Find("BellSFX").GetComponent<AudioSource>().isPlaying);
         Assert.False(Play.Find<QuestionGenerator>().TypingActive);
         Play.WaitForMenu();
@@ -213,7 +211,7 @@ public class JobTests
         Play.Choose("Goodbye");
         Play.Key("Enter");
         Play.Until(() => Play.Said.Contains("BYE! IT WAS NICE TO MEET YOU."));
-        Assert.Equal("CloseTitle", GameObject.Find("Canvas/Title").GetComponent<Animation>().LastPlayed);
+        Assert.Contains("title:  CloseTitle", TextScreen.Shown());
     }
 
     [Fact]
@@ -224,6 +222,7 @@ public class JobTests
         FinishADate();
 
         Play.Until(() => Play.Find<DatePersonality>() != first, 2f);
+        Play.Said.Clear();
         Assert.Equal(1, Play.Find<PreservedInformation>().NumberOfDates);
         Assert.Single(Object.FindObjectsOfType<PreservedInformation>());
         Assert.Single(Object.FindObjectsOfType<BackingTrackSingleton>());
@@ -284,10 +283,9 @@ public class JobTests
     [Fact]
     public void TheSceneDressingMoves()
     {
-        QualitySettings.SetQualityLevel(0);
-        Play.Start();
+        Play.Start(1, "0");
         QualitySettings.SetQualityLevel(1);
-        Assert.Equal("VertColourNoLighting", Play.Find<SkinnedMeshRenderer>().material.name);
+        Assert.Contains("VertColourNoLighting", TextScreen.Shown());
 
         Play.Frames(Play.FRAME);
         float time = Shader.GetGlobalFloat("_myTime");

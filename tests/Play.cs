@@ -22,14 +22,14 @@ public static class Play
         AnimateDialogue.EventTextFinishedAnimating += () => Said.Add(Date);
     }
 
-    public static void Start(int seed = 1)
+    // A new game, as the example starts it with these arguments
+    public static void Start(int seed = 1, params string[] args)
     {
         Engine.Reset();
         XmlParser.AnswerVOs.Clear();
         Said.Clear();
         Random.InitState(seed);
-        Scenes.Register();
-        Engine.LoadScene("DatingDialogue");
+        Program.Begin(args);
     }
 
     public static void Frames(float seconds)
@@ -87,12 +87,11 @@ public static class Play
         }
     }
 
-    // Past the intro to Start, then into a date of the given length, up to the name prompt
-    public static void ToDate(int seed = 1, float dateLength = 600f)
+    // Past the intro to Start, then into a date, up to the name prompt
+    public static void ToDate(int seed = 1)
     {
         Start(seed);
         Until(() => Find<GameManager>().GameState == GameManager.GameStates.Start);
-        Find<GameManager>().DateLength = dateLength;
         Key("Start");
         Until(() => Find<QuestionGenerator>().TypingActive);
     }
