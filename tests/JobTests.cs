@@ -99,6 +99,16 @@ public class JobTests
         Play.Choose("singing?");
         Play.Key("Enter");
         Play.Until(() => Play.Asked == "WHAT DO YOU THINK ABOUT MY SINGING?", 2f);
+
+        QuestionVO hello = new QuestionVO { reference = "1", text = "Hello", link = "?", response = "yesno", topic = "-", interests = new[] { "-", "-" } };
+        Play.Find<XmlParser>().QuestionVOs["interests"].Add(hello);
+        Play.WaitForMenu();
+        Play.Choose("Do you like");
+        Play.Key("Right");
+        Play.Key("Left");
+        Play.Choose("Hello?");
+        Play.Key("Enter");
+        Play.Until(() => Play.Asked == "HELLO?", 2f);
     }
 
     [Theory]

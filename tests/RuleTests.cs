@@ -82,11 +82,13 @@ public class AnswerChoiceTests
     }
 
     [Fact]
-    public void WithNoAnswerOfTheWantedEmotionAnyOfTheKindIsTaken()
+    public void WithNoAnswerOfTheWantedEmotionOrTopicAnyOfTheKindIsTakenAndOfNoKindNone()
     {
         Play.Start();
         Assert.Equal(new[] { "positive" }, OptionLibrary.ReturnListOfOptionsWithCommonInterests("favouriteIntro", 0).Select(a => a.emotion));
         Assert.Equal(2, OptionLibrary.ReturnListOfOptionsWithCommonInterests("locationIntro", 1).Count);
+        Assert.Equal("tellMore", OptionLibrary.ReturnRandomAnswerWithTopic("tellMore", "cooking").reference);
+        Assert.Null(OptionLibrary.ReturnRandomAnswerWithCommonInterests("dancing", 1));
     }
 
     [Theory]
@@ -182,5 +184,22 @@ public class DateOverTests
         Play.Until(() => Play.Date == "OH, OUR TIME IS UP!", 5f);
         Play.WaitForMenu();
         Assert.Equal(new[] { "Goodbye" }, Play.Options);
+    }
+
+    [Fact]
+    public void TheClockRunningOutJustAfterAnAnswerEndsTheGoodbyeOnce()
+    {
+        Play.ToDate();
+        Play.Type("Bob");
+        Play.Choose("Can I tell you");
+        Play.Key("Right");
+        Play.Choose("a secret?");
+        Play.Key("Enter");
+        Play.Until(() => Play.Date == "YES!" || Play.Date == "NO.", 3f);
+        Play.Find<GameManager>().DateLength = 0f;
+        Play.Said.Clear();
+
+        Play.Frames(4f);
+        Assert.Equal(new[] { "OH, OUR TIME IS UP!" }, Play.Said);
     }
 }

@@ -123,7 +123,7 @@ public class AnimateDialogue : MonoBehaviour {
         Letters.Add(".", "Letters/punctuation_fullStop");
         Letters.Add("(", "Letters/punctuation_openBracket");
         Letters.Add("?", "Letters/punctuation_question");
-        Letters.Add("quotes", "Letters/punctuation_quotes");
+        Letters.Add("\"", "Letters/punctuation_quotes");
         Letters.Add(";", "Letters/punctuation_semiColon");
         Letters.Add("*", "Letters/punctuation_star");
         Letters.Add("0", "Letters/number_0");
@@ -136,13 +136,13 @@ public class AnimateDialogue : MonoBehaviour {
         Letters.Add("7", "Letters/number_7");
         Letters.Add("8", "Letters/number_8");
         Letters.Add("9", "Letters/number_9");
-        Letters.Add("α", "Letters/letter_α");
-        Letters.Add("β", "Letters/letter_β");
-        Letters.Add("δ", "Letters/letter_δ");
-        Letters.Add("λ", "Letters/letter_λ");
+        Letters.Add("α".ToUpper(), "Letters/letter_α");
+        Letters.Add("β".ToUpper(), "Letters/letter_β");
+        Letters.Add("δ".ToUpper(), "Letters/letter_δ");
+        Letters.Add("λ".ToUpper(), "Letters/letter_λ");
         Letters.Add("Ω", "Letters/letter_Ω");
         Letters.Add("Σ", "Letters/letter_Σ");
-        Letters.Add("ξ", "Letters/letter_ξ");
+        Letters.Add("ξ".ToUpper(), "Letters/letter_ξ");
 
     }
     /// <summary>
@@ -152,6 +152,7 @@ public class AnimateDialogue : MonoBehaviour {
     public void PlayText(string text)
     {
         if (_textCoroutine != null) StopCoroutine(_textCoroutine);
+        CancelInvoke("CallFinishedEvent");
 
         _text = ReturnSentenceWithNewLines(text);
         _text = _text.ToUpper(); 
@@ -167,6 +168,7 @@ public class AnimateDialogue : MonoBehaviour {
     public void StopAllTextCoroutines()
     {
         StopAllCoroutines();
+        CancelInvoke("CallFinishedEvent");
         _textPlaying = false;
         ClearAndResetOldestLine();
         ClearQuestionText();
@@ -185,6 +187,7 @@ public class AnimateDialogue : MonoBehaviour {
         _currentQuestionPosition = 0;
         
         ClearQuestionText();
+        StopCoroutine("AnimateQuestionText");
         StartCoroutine("AnimateQuestionText");
     }
 
@@ -280,6 +283,7 @@ public class AnimateDialogue : MonoBehaviour {
                     {
                         textLineIndex += 1;
                         startPosition = new Vector3(startX[textLineIndex] + CHAR_WIDTH * (_currentPosition + 1), startPosition.y - 0.1f, startPosition.z);
+                        Destroy(letter);
                     }
                     else
                     {
@@ -383,7 +387,7 @@ public class AnimateDialogue : MonoBehaviour {
         }
         catch
         {
-            Debug.Log("key not found: " + letter);
+            Debug.Log("key not found: " + character);
         }
     }
 

@@ -173,6 +173,12 @@ public static class OptionLibrary
     public static AnswerVO ReturnRandomAnswerWithCommonInterests(string reference, int inCommon)
     {
         List<AnswerVO> selection = ReturnListOfOptionsWithCommonInterests(reference, inCommon);
+
+        if (selection.Count == 0)
+        {
+            return null;
+        }
+
         int index = UnityEngine.Random.Range(0, selection.Count);
         return selection[index];
 
@@ -181,6 +187,12 @@ public static class OptionLibrary
     public static AnswerVO ReturnRandomAnswerWithTopic(string reference, string topic)
     {
         List<AnswerVO> selection = ReturnListOfOptions(reference, topic);
+
+        if (selection.Count == 0)
+        {
+            return ReturnRandomAnswer(reference);
+        }
+
         int index = UnityEngine.Random.Range(0, selection.Count);
         return selection[index];
     }

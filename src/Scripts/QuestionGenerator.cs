@@ -338,6 +338,7 @@ public class QuestionGenerator : MonoBehaviour
         else if (_sentenceStage == 1)
         {
             _selectedIndex = _introSelectedIndex;
+            _selectableMids.Clear();
             RevertToLastOptions(_selectableIntros);
 
         }

@@ -13,7 +13,7 @@ public class RepeaterBackground : MonoBehaviour {
     }
     void Update()
     {
-        transform.position = new Vector3(transform.position.x, transform.position.y, -1 * (Time.timeSinceLevelLoad * scrollSpeed) % tileSizeZ);
+        transform.position = new Vector3(transform.position.x, transform.position.y, startPosition.z + -1 * (Time.timeSinceLevelLoad * scrollSpeed) % tileSizeZ);
     }
 
 }

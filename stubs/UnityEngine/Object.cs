@@ -187,19 +187,35 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time)
         {
-            Engine.Scheduled.Add(new Scheduled { Owner = this, Due = Time.time + time, Call = () => Engine.Send(this, methodName) });
+            Engine.Scheduled.Add(new Scheduled { Owner = this, Method = methodName, Due = Time.time + time, Call = () => Engine.Send(this, methodName) });
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.Scheduled.ForEach(s => s.Stopped |= s.Owner == this && s.Routine == null && s.Method == methodName);
         }
 
         public void StartCoroutine(IEnumerator routine)
         {
-            var scheduled = new Scheduled { Owner = this, Routine = routine };
-            Engine.Scheduled.Add(scheduled);
-            scheduled.Advance();
+            Schedule(routine, null);
         }
 
         public void StartCoroutine(string methodName)
         {
-            StartCoroutine((IEnumerator)Engine.Send(this, methodName));
+            Schedule((IEnumerator)Engine.Send(this, methodName), methodName);
+        }
+
+        // A coroutine started by name can be stopped by that name
+        public void StopCoroutine(string methodName)
+        {
+            Engine.Scheduled.ForEach(s => s.Stopped |= s.Owner == this && s.Routine != null && s.Method == methodName);
+        }
+
+        private void Schedule(IEnumerator routine, string methodName)
+        {
+            var scheduled = new Scheduled { Owner = this, Method = methodName, Routine = routine };
+            Engine.Scheduled.Add(scheduled);
+            scheduled.Advance();
         }
 
         public void StopCoroutine(IEnumerator routine)
@@ -217,6 +233,7 @@ namespace UnityEngine
     internal sealed class Scheduled
     {
         public MonoBehaviour Owner;
+        public string Method;
         public float Due;
         public Action Call;
         public IEnumerator Routine;

@@ -7,7 +7,7 @@ public class AnimationTriggers : MonoBehaviour {
 	public static bool PlayingResponse;
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 	
 		_animator = GetComponent<Animator> ();
 
