@@ -135,19 +135,19 @@ public class ABitAboutYourself : MonoBehaviour {
 
     public string ReturnSelfSummary()
     {
-        string _sentence = FormatSentence(OptionLibrary.ReturnRandomChoice(_summary), "[ACTIVITY]", OptionLibrary.ReturnRandomChoice(_activity));
-        _sentence = FormatSentence(_sentence, "[LANGUAGE]", OptionLibrary.ReturnRandomChoice(_language));
-        _sentence = FormatSentence(_sentence, "[JOB]", OptionLibrary.ReturnRandomChoice(_job));
-        _sentence = FormatSentence(_sentence, "[SIGN]", OptionLibrary.ReturnRandomChoice(_starSigns));
+        string sentence = FormatSentence(OptionLibrary.ReturnRandomChoice(_summary), "[ACTIVITY]", OptionLibrary.ReturnRandomChoice(_activity));
+        sentence = FormatSentence(sentence, "[LANGUAGE]", OptionLibrary.ReturnRandomChoice(_language));
+        sentence = FormatSentence(sentence, "[JOB]", OptionLibrary.ReturnRandomChoice(_job));
+        sentence = FormatSentence(sentence, "[SIGN]", OptionLibrary.ReturnRandomChoice(_starSigns));
 
         //decide how many random facts about you
-        int _numberOfFacts = Random.Range(1, 4);
-        string nameIntro = OptionLibrary.ReturnRandomChoice(_intros) + " " + FormatSentence(OptionLibrary.ReturnRandomChoice(_name), "[NAME]", _personality.Name) + "%" + _sentence;
+        int numberOfFacts = Random.Range(1, 4);
+        string nameIntro = OptionLibrary.ReturnRandomChoice(_intros) + " " + FormatSentence(OptionLibrary.ReturnRandomChoice(_name), "[NAME]", _personality.Name) + "%" + sentence;
         nameIntro += "%" + OptionLibrary.ReturnRandomChoice(_extraLeads) + ". " + FormatSentence(ReturnRandomChoiceAndRemove(ref _extras), "[OPINION]", OptionLibrary.ReturnRandomChoice(_opinion));
-        if (_numberOfFacts > 1)
+        if (numberOfFacts > 1)
             nameIntro += "%" + OptionLibrary.ReturnRandomChoice(_extraLeads) + ". " + FormatSentence(ReturnRandomChoiceAndRemove(ref _extras), "[OPINION]", OptionLibrary.ReturnRandomChoice(_opinion));
 
-        if (_numberOfFacts > 2)
+        if (numberOfFacts > 2)
             nameIntro += "%" + OptionLibrary.ReturnRandomChoice(_extraLeads) + ". " + FormatSentence(ReturnRandomChoiceAndRemove(ref _extras), "[OPINION]", OptionLibrary.ReturnRandomChoice(_opinion));
 
         //We aren't adding lines to game text here, we're returning

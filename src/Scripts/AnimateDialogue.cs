@@ -259,8 +259,8 @@ public class AnimateDialogue : MonoBehaviour {
         int textLineIndex = 0;
         List<GameObject> line = new List<GameObject>();
 
-        float tempY = (startX[1] == 0) ? _startPos.y - CHAR_WIDTH : _startPos.y;
-        Vector3 startPosition = new Vector3(startX[textLineIndex], tempY, _startPos.z);
+        float startY = (startX[1] == 0) ? _startPos.y - CHAR_WIDTH : _startPos.y;
+        Vector3 startPosition = new Vector3(startX[textLineIndex], startY, _startPos.z);
 
         while (true)
         {

@@ -9,8 +9,8 @@ public class PreservedInformation : MonoBehaviour
     void Awake()
     {
 
-        PreservedInformation[] Manager = FindObjectsOfType<PreservedInformation>();
-        if (Manager.Length > 1)
+        PreservedInformation[] instances = FindObjectsOfType<PreservedInformation>();
+        if (instances.Length > 1)
         {
             Destroy(gameObject);
         }

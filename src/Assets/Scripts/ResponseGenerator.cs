@@ -125,16 +125,14 @@ public class ResponseGenerator : MonoBehaviour
 
                     if (_timer >= TimeBetweenSentences)
                     {
-                        AnswerVO _response;
+                        AnswerVO response = OptionLibrary.ReturnRandomAnswer("pause");
 
-                        _response = OptionLibrary.ReturnRandomAnswer("pause");
-
-                        _animateDialogue.PlayText(_response.text);
+                        _animateDialogue.PlayText(response.text);
                         _timer = 0f;
 
                         int mood = 0;
 
-                        switch (_response.emotion)
+                        switch (response.emotion)
                         {
                             case "positive":
                                 mood = 2;
@@ -172,14 +170,13 @@ public class ResponseGenerator : MonoBehaviour
 		_timer = 0f;
 
 		string replyResponse = string.Empty;
-        AnswerVO _answer;
-        _answer = OptionLibrary.ReturnRandomAnswer(reply + "Reply");
+        AnswerVO typedAnswer = OptionLibrary.ReturnRandomAnswer(reply + "Reply");
 
-        EventEmotionResponse(_answer.emotion);
+        EventEmotionResponse(typedAnswer.emotion);
 
-        replyResponse = _answer.text;
+        replyResponse = typedAnswer.text;
 
-        _replyGivenForEvent = _answer.reply;
+        _replyGivenForEvent = typedAnswer.reply;
 
         string typedText = FormatForTyped(_questionGenerator.TypedString);
 

@@ -62,19 +62,19 @@ public class DateMood : MonoBehaviour {
 
 	void HandleEventResponseMoodGiven (int mood)
 	{
-		int randMoodInt = 0;
+		int moodChange = 0;
 		if(mood == 2 || mood == 1)
 		{
 
-			randMoodInt = 1;
+			moodChange = 1;
 
 		}else if(mood == 0){
 
-			randMoodInt = -1;
+			moodChange = -1;
 
 		}
 
-		_moodScore += randMoodInt;
+		_moodScore += moodChange;
 
 		CheckMoodScore ();
 	}

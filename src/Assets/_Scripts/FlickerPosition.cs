@@ -61,9 +61,9 @@ public class FlickerPosition : MonoBehaviour {
 	void DoRandomScale()
 	{
 
-		float ramdomScale = UnityEngine.Random.Range(-5,5);
+		float randomScale = UnityEngine.Random.Range(-5,5);
 
-		transform.DOScale(new Vector3(_startScale.x + ramdomScale, _startScale.y+ramdomScale, _startScale.z + ramdomScale), UnityEngine.Random.Range(.1f, 1f)).OnComplete(DoRandomScale);
+		transform.DOScale(new Vector3(_startScale.x + randomScale, _startScale.y+randomScale, _startScale.z + randomScale), UnityEngine.Random.Range(.1f, 1f)).OnComplete(DoRandomScale);
 		
 	}
 
