@@ -570,8 +570,7 @@ public class AnimateDialogue : MonoBehaviour {
                 index--;
             }
 
-            string givenIndex = sentence.Insert(index, "|");
-            return givenIndex;
+            return sentence.Insert(index, "|");
         }      
 
         return sentence;

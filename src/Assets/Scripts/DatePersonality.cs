@@ -90,10 +90,9 @@ public class DatePersonality : MonoBehaviour {
 
 		List<int> tempList = new List<int>();
 
-		int counter = 0;
 		for (int q=0; q<_interestOptions.Count; q++)
 		{
-			tempList.Add(counter++);
+			tempList.Add(q);
 		}
 
 		for (int l=0; l< _numInterests; l++) 

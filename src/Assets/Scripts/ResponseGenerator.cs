@@ -180,9 +180,7 @@ public class ResponseGenerator : MonoBehaviour
 
         string typedText = FormatForTyped(_questionGenerator.TypedString);
 
-        bool thing = replyResponse.Contains("[THING]");
-
-        if (thing)
+        if (replyResponse.Contains("[THING]"))
         {
             replyResponse = FormatSentence(replyResponse, typedText);
         }
